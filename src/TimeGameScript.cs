@@ -59,8 +59,8 @@ public class TimeGameScript : MonoBehaviour {
 	/// </summary>
 	private bool isTouchMove = false;	//当前是否有移动
 	/// <summary>
-	/// Set once a booster is used. The timer then stops showing the result and leaves it to the
-	/// queue logic.
+	/// True while a booster run goes on. If the time runs out meanwhile, the timer leaves the
+	/// result to the queue logic, which shows it when the run ends.
 	/// </summary>
 	private bool isAutoMove = false;	//火箭状态下时间走完的后续逻辑
 	private bool isFail = false;
@@ -396,6 +396,7 @@ public class TimeGameScript : MonoBehaviour {
 				}
 					popSuccess();
 				}else {
+					isAutoMove = false;
 					moveDownNum = 0;
 					button_rocket.GetComponent<tk2dButton>().enabled = true;
 					isCanTouch = true;

@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the player afresh for each test, on a fresh install's data, and keeps what it prints.
+/// </summary>
+public abstract class Play : IDisposable {
+	readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected Play() {
+		Console.SetOut(output);
+		UserData data = UserData.getInstance();
+		data.setCoin(0);
+		data.setEffectSoundNum(0);
+		data.setClassicRecord(10000);
+		data.setArcadeRecord(0);
+		data.setTimeRecord(0);
+		Exchange.gametime = 0;
+		Program.Start();
+	}
+
+	public void Dispose() {
+		Console.SetOut(console);
+	}
+
+	protected string Printed {
+		get { return output.ToString(); }
+	}
+
+	protected static List<string> Calls {
+		get { return AndroidJavaObject.calls; }
+	}
+
+	protected static void Run(params string[] commands) {
+		foreach (string command in commands) {
+			Program.Run(command);
+		}
+	}
+
+	protected static string Text(string name) {
+		return GameObject.Find(name).GetComponent<tk2dTextMesh>().text;
+	}
+
+	protected static tk2dSprite Sprite(string name) {
+		return GameObject.Find(name).GetComponent<tk2dSprite>();
+	}
+
+	/// <summary>
+	/// The arrow in the current slot, as a player sees it.
+	/// </summary>
+	protected static GameObject Arrow() {
+		return Engine.objects.Single(o => o.name == "eGO" && Math.Abs(o.transform.localPosition.y + 0.54f) < 0.01f);
+	}
+
+	/// <summary>
+	/// Swipes the current arrow the right way (a normal arrow the way it points, a spot arrow the
+	/// opposite way), or the wrong way.
+	/// </summary>
+	protected static void Swipe(bool right = true) {
+		GameObject arrow = Arrow();
+		int turn = (int)arrow.transform.eulerAngles.z / 90 + (arrow.GetComponent<tk2dSprite>().spriteId == 3 ? 2 : 0) + (right ? 0 : 2);
+		Program.Run("swipe " + new[] { "right", "up", "left", "down" }[turn % 4]);
+	}
+
+	protected static void StartMode(string button) {
+		Run("tap " + button, "touch 360 640");
+	}
+}
