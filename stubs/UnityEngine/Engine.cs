@@ -173,9 +173,7 @@ namespace UnityEngine
 	public enum TouchPhase {
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public enum KeyCode {
