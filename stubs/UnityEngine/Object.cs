@@ -127,7 +127,7 @@ namespace UnityEngine
 			T c = new T();
 			c.gameObject = this;
 			components.Add(c);
-			if (c is MonoBehaviour m && Engine.objects.Contains(this)) {
+			if (c is MonoBehaviour m) {
 				Attach(m);
 			}
 			return c;
