@@ -88,8 +88,6 @@ namespace UnityEngine
 				}
 				scenes[name]();
 			}
-			Input.key = KeyCode.None;
-			Input.touches = new Touch[0];
 		}
 
 		static bool Active(MonoBehaviour m) {
