@@ -15,10 +15,9 @@ public class AudioManagerScript : MonoBehaviour
 
     }
     /// <summary>
-    /// This static instance is made with new, not by Unity, so its AudioSource fields come from no
-    /// scene object.
+    /// The scene's AudioManager, set in Awake, so its AudioSource fields are the ones it was given.
     /// </summary>
-    static AudioManagerScript instance = new AudioManagerScript();
+    static AudioManagerScript instance;
 
 
     // Use this for initialization
@@ -30,6 +29,7 @@ public class AudioManagerScript : MonoBehaviour
 
     void Awake()
     {
+        instance = this;
         DontDestroyOnLoad(gameObject);
     }
 

@@ -167,7 +167,9 @@ public class ClassicGameScript : MonoBehaviour {
 	private void Update () {
 		gameTimer ();
 
-		if(isCanTouch){
+		// A touch's Began and Moved are read while input is locked too, so a swipe begun during a
+		// slide keeps its own start point; only its end waits for input.
+		if(isCanTouch||(Input.touchCount==1&&Input.GetTouch(0).phase!=TouchPhase.Ended)){
 			if(isPC){
 				if(Input.GetMouseButton(0))
 				{

@@ -26,6 +26,8 @@ public class DataTests : Play {
 		AudioManagerScript audio = GameObject.Find("AudioManager").GetComponent<AudioManagerScript>();
 		Assert.Equal("piano/sound_2", audio.m_AudioMgr1.clip.name);
 		Assert.Equal("piano/sound_1", audio.m_AudioMgr2.clip.name);
+		AudioManagerScript.getInstance().playEffectError();
+		Assert.Equal("piano/error", audio.m_AudioMgr2.clip.name);
 	}
 
 	[Fact]

@@ -120,6 +120,27 @@ public class GameTests : Play {
 	[InlineData("playClassic")]
 	[InlineData("playArcade")]
 	[InlineData("playTime")]
+	public void ASwipeBegunWhileTheArrowsSlideIsReadFromWhereItBegan(string mode) {
+		StartMode(mode);
+		int first = Turn(Arrow()), next = Turn(Arrow(1.764f));
+		GameObject third = Arrow(3.36f);
+		Finger(TouchPhase.Began, first, 0);
+		Finger(TouchPhase.Moved, first, 200);
+		Finger(TouchPhase.Ended, first, 200);
+		Finger(TouchPhase.Began, next, -300);
+		for (int i = 0; i < 20; i++) {
+			Finger(TouchPhase.Moved, next, -200);
+		}
+		Finger(TouchPhase.Ended, next, -100);
+		Run("wait 0.5");
+		Assert.DoesNotContain("error", Printed);
+		Assert.Same(third, Arrow());
+	}
+
+	[Theory]
+	[InlineData("playClassic")]
+	[InlineData("playArcade")]
+	[InlineData("playTime")]
 	public void RocketAsksForPaymentWhenShortOrClearsThreeArrowsForItsCoins(string mode) {
 		StartMode(mode);
 		GameObject arrow = Arrow();

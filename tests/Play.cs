@@ -53,20 +53,32 @@ public abstract class Play : IDisposable {
 	}
 
 	/// <summary>
-	/// The arrow in the current slot, as a player sees it.
+	/// The arrow in a slot (the current one unless another height is given), as a player sees it.
 	/// </summary>
-	protected static GameObject Arrow() {
-		return Engine.objects.Single(o => o.name == "eGO" && Math.Abs(o.transform.localPosition.y + 0.54f) < 0.01f);
+	protected static GameObject Arrow(float y = -0.54f) {
+		return Engine.objects.Single(o => o.name == "eGO" && Math.Abs(o.transform.localPosition.y - y) < 0.01f);
 	}
 
 	/// <summary>
-	/// Swipes the current arrow the right way (a normal arrow the way it points, a spot arrow the
-	/// opposite way), or the wrong way.
+	/// The right way to swipe an arrow (0 right, 1 up, 2 left, 3 down): a normal arrow the way it
+	/// points, a spot arrow the opposite way.
+	/// </summary>
+	protected static int Turn(GameObject arrow) {
+		return ((int)arrow.transform.eulerAngles.z / 90 + (arrow.GetComponent<tk2dSprite>().spriteId == 3 ? 2 : 0)) % 4;
+	}
+
+	/// <summary>
+	/// Swipes the current arrow the right way, or the wrong way.
 	/// </summary>
 	protected static void Swipe(bool right = true) {
-		GameObject arrow = Arrow();
-		int turn = (int)arrow.transform.eulerAngles.z / 90 + (arrow.GetComponent<tk2dSprite>().spriteId == 3 ? 2 : 0) + (right ? 0 : 2);
-		Program.Run("swipe " + new[] { "right", "up", "left", "down" }[turn % 4]);
+		Program.Run("swipe " + new[] { "right", "up", "left", "down" }[(Turn(Arrow()) + (right ? 0 : 2)) % 4]);
+	}
+
+	/// <summary>
+	/// One frame with the finger at the screen's centre moved the given distance along a way.
+	/// </summary>
+	protected static void Finger(TouchPhase phase, int way, float distance) {
+		Engine.Frame(KeyCode.None, new Touch { phase = phase, position = new Vector2(360 + distance * new[] { 1, 0, -1, 0 }[way], 640 + distance * new[] { 0, 1, 0, -1 }[way]) });
 	}
 
 	protected static void StartMode(string button) {
