@@ -150,7 +150,6 @@ public class GameTests : Play {
 		Assert.Equal(0, UserData.getInstance().getCoin());
 
 		GameObject.Find("androidToUnity").SendMessage("GetCoin", "1200");
-		string before = Text("text_num");
 		Run("tap button_rocket", "tap button_rocket");
 		Assert.Equal(600, UserData.getInstance().getCoin());
 		Assert.NotNull(GameObject.Find("boom"));
