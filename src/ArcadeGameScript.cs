@@ -82,7 +82,7 @@ public class ArcadeGameScript : MonoBehaviour
         int methodRandom = UnityEngine.Random.Range(2, 4);
         if (order != 0)
         {
-            gb = (GameObject)Instantiate(eGO, gameObject.transform.localPosition, gameObject.transform.localRotation);
+            gb = Instantiate(eGO, gameObject.transform.localPosition, gameObject.transform.localRotation);
             if (methodRandom == 3)
             {
                 gb.GetComponent<tk2dSprite>().SetSprite( 3);

@@ -62,14 +62,14 @@ public class AudioManagerScript : MonoBehaviour
         if (number == UserData.getInstance().effectSoundNumMax)
         {
             string str = UserData.getInstance().effectStr + 1;
-            clip = (AudioClip)Resources.Load(str) as AudioClip;
+            clip = Resources.Load(str) as AudioClip;
             UserData.getInstance().setEffectSoundNum(1);
         }
         else
         {
             number++;
             string str = UserData.getInstance().effectStr + number;
-            clip = (AudioClip)Resources.Load(str) as AudioClip;
+            clip = Resources.Load(str) as AudioClip;
             UserData.getInstance().setEffectSoundNum(number);
 
         }
@@ -101,7 +101,7 @@ public class AudioManagerScript : MonoBehaviour
         }
 
         AudioClip clip;
-        clip = (AudioClip)Resources.Load("piano/error") as AudioClip;
+        clip = Resources.Load("piano/error") as AudioClip;
         if (num == 1)
         {
             m_AudioMgr1.clip = clip;
@@ -125,7 +125,7 @@ public class AudioManagerScript : MonoBehaviour
         }
 
         AudioClip clip;
-        clip = (AudioClip)Resources.Load("piano/cheer") as AudioClip;
+        clip = Resources.Load("piano/cheer") as AudioClip;
         if (num == 1)
         {
             m_AudioMgr1.clip = clip;

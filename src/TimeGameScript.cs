@@ -81,7 +81,7 @@ public class TimeGameScript : MonoBehaviour {
 				// sprite 2's direction at the same rotation.
 				int headOrFarmer = Random.Range(2,4);
 				if (order != 0) {
-					tempE = (GameObject)Object.Instantiate(eGO,gameObject.transform.localPosition,gameObject.transform.localRotation);
+					tempE = Object.Instantiate(eGO,gameObject.transform.localPosition,gameObject.transform.localRotation);
 					if (headOrFarmer == 3) {
 						tempE.GetComponent<tk2dSprite>().SetSprite(3);
 					}
@@ -409,7 +409,7 @@ public class TimeGameScript : MonoBehaviour {
 	
 	void startGame() {
 		rocketNum = UserData.getInstance().rocketNum;
-		gameTime = (float)UserData.getInstance().timeNum;
+		gameTime = UserData.getInstance().timeNum;
 		text_num.GetComponent<tk2dTextMesh>().text = CommonTools.interceptFloat(gameTime.ToString());
 		currentE = creatE(1);
 		nextE = creatE(2);
@@ -484,8 +484,7 @@ public class TimeGameScript : MonoBehaviour {
 		}else {
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			string message = "androidToUnity";
-			jo.Call("showDodingPay", message);
+			jo.Call("showDodingPay", "androidToUnity");
 		}
 	}
 	
