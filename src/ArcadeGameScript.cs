@@ -354,8 +354,8 @@ public class ArcadeGameScript : MonoBehaviour
 
             // Sprite 2 is the normal-colour arrow; on a correct answer it switches to frame 0,
             // otherwise to frame 6.
-            int whihFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
-            if (whihFrame == 2)
+            int whichFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
+            if (whichFrame == 2)
             {
                 currentE.go.GetComponent<tk2dSprite>().SetSprite(0);
             }
@@ -382,16 +382,16 @@ public class ArcadeGameScript : MonoBehaviour
             isStepRun = false;
             UnityEngine.Debug.Log(gameTime);
 
-            float score1 = UserData.getInstance().getArcadeRecord();
-            Debug.Log(score1);
-            if (score1 < gameTime)
+            float record = UserData.getInstance().getArcadeRecord();
+            Debug.Log(record);
+            if (record < gameTime)
             {
                 isNewScore = true;
                 UserData.getInstance().setArcadeRecord(gameTime);
             }
 
-            int whihFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
-            if (whihFrame == 2)
+            int whichFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
+            if (whichFrame == 2)
             {
                 currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
             }
@@ -631,16 +631,16 @@ public class ArcadeGameScript : MonoBehaviour
                     isTimerRun = false;
                     UnityEngine.Debug.Log(gameTime);
 
-                    float score1 = UserData.getInstance().getArcadeRecord();
-                    Debug.Log(score1);
-                    if (score1 < gameTime)
+                    float record = UserData.getInstance().getArcadeRecord();
+                    Debug.Log(record);
+                    if (record < gameTime)
                     {
                         isNewScore = true;
                         UserData.getInstance().setArcadeRecord(gameTime);
                     }
 
-                    int whihFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
-                    if (whihFrame == 2)
+                    int whichFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
+                    if (whichFrame == 2)
                     {
                         currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
                     }

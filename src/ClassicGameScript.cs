@@ -283,8 +283,8 @@ public class ClassicGameScript : MonoBehaviour {
 			else{
 				Destroy (previousE.go);
 			}
-			int spriteId2 = currentE.go.GetComponent<tk2dSprite> ().spriteId;
-			if(spriteId2==2){
+			int spriteId = currentE.go.GetComponent<tk2dSprite> ().spriteId;
+			if(spriteId==2){
 				currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
 			}else{
 				currentE.go.GetComponent<tk2dSprite>().SetSprite(5);

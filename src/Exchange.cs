@@ -6,5 +6,5 @@ public class Exchange {
 	/// <summary>
 	/// Counts result panels shown; both panels reset it after 3.
 	/// </summary>
-	public static int gametime;
+	public static int gameCount;
 }  

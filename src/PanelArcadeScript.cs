@@ -17,9 +17,9 @@ public class PanelArcadeScript : MonoBehaviour {
 	private void Start () {
 		init ();
 		// Every third result panel calls the native showTableScreen.
-		Exchange.gametime++;
-		if(Exchange.gametime>=3){
-			Exchange.gametime=0;
+		Exchange.gameCount++;
+		if(Exchange.gameCount>=3){
+			Exchange.gameCount=0;
 			AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = jo.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call ("showTableScreen",string.Empty);

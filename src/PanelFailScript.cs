@@ -14,9 +14,9 @@ public class PanelFailScript : MonoBehaviour {
 	
 	private void Start () {
 		init ();
-		Exchange.gametime++;
-		if(Exchange.gametime>=3){
-			Exchange.gametime=0;
+		Exchange.gameCount++;
+		if(Exchange.gameCount>=3){
+			Exchange.gameCount=0;
 			AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = jo.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call ("showTableScreen",string.Empty);

@@ -21,9 +21,9 @@ public class PanelSuccessScript : MonoBehaviour {
 		init();
 		// The counter is shared across games. On every third result panel it resets and the
 		// Android activity's showTableScreen is called.
-		Exchange.gametime++;
-		if (Exchange.gametime >= 3) {
-			Exchange.gametime = 0;
+		Exchange.gameCount++;
+		if (Exchange.gameCount >= 3) {
+			Exchange.gameCount = 0;
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 			jo.Call("showTableScreen", string.Empty);

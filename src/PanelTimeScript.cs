@@ -20,9 +20,9 @@ public class PanelTimeScript : MonoBehaviour {
 		init();
 		// Same counter as in the classic panel: every third result panel, whichever mode it comes
 		// from, triggers showTableScreen.
-		Exchange.gametime++;
-		if (Exchange.gametime >= 3) {
-			Exchange.gametime = 0;
+		Exchange.gameCount++;
+		if (Exchange.gameCount >= 3) {
+			Exchange.gameCount = 0;
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 			jo.Call("showTableScreen", string.Empty);

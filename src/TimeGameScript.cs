@@ -79,13 +79,13 @@ public class TimeGameScript : MonoBehaviour {
 				// The sprite is 2 or 3 (the upper bound is excluded). Each sprite maps every
 				// rotation to a different direction: the direction for sprite 3 is the opposite of
 				// sprite 2's direction at the same rotation.
-				int headOrFarmer = Random.Range(2,4);
+				int methodRandom = Random.Range(2,4);
 				if (order != 0) {
 					tempE = Object.Instantiate(eGO,gameObject.transform.localPosition,gameObject.transform.localRotation);
-					if (headOrFarmer == 3) {
+					if (methodRandom == 3) {
 						tempE.GetComponent<tk2dSprite>().SetSprite(3);
 					}
-				if (headOrFarmer == 2) {
+				if (methodRandom == 2) {
 						tempE.GetComponent<tk2dSprite>().SetSprite(2);
 					}
 				}
@@ -100,7 +100,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles  = new Vector3(0,0,90);
 						tempStruct.go = tempE;
 					}
-					if (headOrFarmer == 2) {
+					if (methodRandom == 2) {
 						tempStruct.direction = "up";
 					}else {
 						tempStruct.direction = "down";
@@ -111,7 +111,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles = new Vector3(0,0,180);
 						tempStruct.go = tempE;
 					}
-					if (headOrFarmer == 2) {
+					if (methodRandom == 2) {
 						tempStruct.direction = "left";
 					}else {
 						tempStruct.direction = "right";
@@ -122,7 +122,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles = new Vector3(0,0,270);
 						tempStruct.go = tempE;
 					}
-					if (headOrFarmer == 2) {
+					if (methodRandom == 2) {
 						tempStruct.direction = "down";
 					}else {
 						tempStruct.direction = "up";
@@ -133,7 +133,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles = new Vector3(0,0,0);
 						tempStruct.go = tempE;
 					}
-					if (headOrFarmer == 2) {
+					if (methodRandom == 2) {
 						tempStruct.direction = "right";
 					}else {
 						tempStruct.direction = "left";
@@ -390,9 +390,9 @@ public class TimeGameScript : MonoBehaviour {
 					Debug.Log(finishNum);
 					// Same record check as in gameTimer, for the case where time ran out while
 					// boosting.
-					int supiseTime = UserData.getInstance().getTimeRecord();
-					Debug.Log(supiseTime);
-					if(supiseTime < finishNum) {
+					int record = UserData.getInstance().getTimeRecord();
+					Debug.Log(record);
+					if(record < finishNum) {
 					isNewScore = true;
 					UserData.getInstance().setTimeRecord(finishNum);
 				}
@@ -455,9 +455,9 @@ public class TimeGameScript : MonoBehaviour {
 					
 				}else {
 					Debug.Log(finishNum);
-					int supiseTime = UserData.getInstance().getTimeRecord();
-					Debug.Log(supiseTime);
-					if(supiseTime < finishNum) {
+					int record = UserData.getInstance().getTimeRecord();
+					Debug.Log(record);
+					if(record < finishNum) {
 					isNewScore = true;
 					UserData.getInstance().setTimeRecord(finishNum);
 				}

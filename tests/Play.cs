@@ -22,7 +22,7 @@ public abstract class Play : IDisposable {
 		data.setClassicRecord(10000);
 		data.setArcadeRecord(0);
 		data.setTimeRecord(0);
-		Exchange.gametime = 0;
+		Exchange.gameCount = 0;
 		Program.Start();
 	}
 
