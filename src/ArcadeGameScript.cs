@@ -83,13 +83,13 @@ public class ArcadeGameScript : MonoBehaviour
         if (order != 0)
         {
             gb = Instantiate(eGO, gameObject.transform.localPosition, gameObject.transform.localRotation);
-            if (methodRandom == 3)
+            if (methodRandom == (int)SpriteInt.bSpot)
             {
-                gb.GetComponent<tk2dSprite>().SetSprite( 3);
+                gb.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bSpot);
             }
-            if (methodRandom == 2)
+            if (methodRandom == (int)SpriteInt.bNormal)
             {
-                gb.GetComponent<tk2dSprite>().SetSprite( 2);
+                gb.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bNormal);
             }
         }
 
@@ -111,7 +111,7 @@ public class ArcadeGameScript : MonoBehaviour
                 e.go = gb;
             }
 
-            if (methodRandom == 2)
+            if (methodRandom == (int)SpriteInt.bNormal)
             {
                 e.direction = "up";
 
@@ -131,7 +131,7 @@ public class ArcadeGameScript : MonoBehaviour
                 e.go = gb;
             }
 
-            if (methodRandom == 2)
+            if (methodRandom == (int)SpriteInt.bNormal)
             {
                 e.direction = "left";
             }
@@ -150,7 +150,7 @@ public class ArcadeGameScript : MonoBehaviour
                 gb.gameObject.transform.eulerAngles = new Vector3(0, 0, 270);
                 e.go = gb;
             }
-            if (methodRandom == 2)
+            if (methodRandom == (int)SpriteInt.bNormal)
             {
                 e.direction = "down";
             }
@@ -169,7 +169,7 @@ public class ArcadeGameScript : MonoBehaviour
                 gb.gameObject.transform.eulerAngles = new Vector3(0, 0, 0);
                 e.go = gb;
             }
-            if (methodRandom == 2)
+            if (methodRandom == (int)SpriteInt.bNormal)
             {
                 e.direction = "right";
             }
@@ -355,13 +355,13 @@ public class ArcadeGameScript : MonoBehaviour
             // Sprite 2 is the normal-colour arrow; on a correct answer it switches to frame 0,
             // otherwise to frame 6.
             int whichFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
-            if (whichFrame == 2)
+            if (whichFrame == (int)SpriteInt.bNormal)
             {
-                currentE.go.GetComponent<tk2dSprite>().SetSprite(0);
+                currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bNormalSuccess);
             }
             else
             {
-                currentE.go.GetComponent<tk2dSprite>().SetSprite(6);
+                currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bSpotSuccess);
             }
 
 
@@ -391,13 +391,13 @@ public class ArcadeGameScript : MonoBehaviour
             }
 
             int whichFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
-            if (whichFrame == 2)
+            if (whichFrame == (int)SpriteInt.bNormal)
             {
-                currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
+                currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rNormalFail);
             }
             else
             {
-                currentE.go.GetComponent<tk2dSprite>().SetSprite(5);
+                currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rSpotFail);
             }
 
             // The shake finishes in onScaleOver, which shows the result panel, so the round end
@@ -640,13 +640,13 @@ public class ArcadeGameScript : MonoBehaviour
                     }
 
                     int whichFrame = currentE.go.GetComponent<tk2dSprite>().spriteId;
-                    if (whichFrame == 2)
+                    if (whichFrame == (int)SpriteInt.bNormal)
                     {
-                        currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
+                        currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rNormalFail);
                     }
                     else
                     {
-                        currentE.go.GetComponent<tk2dSprite>().SetSprite(5);
+                        currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rSpotFail);
                     }
 
                     ScaleGO(1);

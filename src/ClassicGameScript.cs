@@ -67,11 +67,11 @@ public class ClassicGameScript : MonoBehaviour {
 		//首2尾0
 		if (order!=0) {
 			createItem = Instantiate (eGO, this.gameObject.transform.localPosition, this.gameObject.transform.localRotation);	
-			if(big==3){
-				createItem.GetComponent<tk2dSprite>().SetSprite(3);
+			if(big==(int)SpriteInt.bSpot){
+				createItem.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bSpot);
 			}
-			if(big==2){
-				createItem.GetComponent<tk2dSprite>().SetSprite(2);
+			if(big==(int)SpriteInt.bNormal){
+				createItem.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bNormal);
 			}
 
 		}
@@ -86,7 +86,7 @@ public class ClassicGameScript : MonoBehaviour {
 				create.go = createItem;
 			}
 		
-			if (big == 2) {
+			if (big == (int)SpriteInt.bNormal) {
 				create.direction = "up";
 			} else {
 				create.direction = "down";
@@ -99,7 +99,7 @@ public class ClassicGameScript : MonoBehaviour {
 				create.go = createItem;
 			}
 		
-			if (big == 2) {
+			if (big == (int)SpriteInt.bNormal) {
 				create.direction = "left";
 			} else {
 				create.direction = "right";
@@ -112,7 +112,7 @@ public class ClassicGameScript : MonoBehaviour {
 				create.go = createItem;
 			}
 		
-			if (big == 2) {
+			if (big == (int)SpriteInt.bNormal) {
 				create.direction = "down";
 			} else {
 				create.direction = "up";
@@ -123,7 +123,7 @@ public class ClassicGameScript : MonoBehaviour {
 				createItem.gameObject.transform.eulerAngles=new Vector3(0,0,0);
 				create.go = createItem;
 			}
-			if (big == 2) {
+			if (big == (int)SpriteInt.bNormal) {
 				create.direction = "right";
 			} else {
 				create.direction = "left";
@@ -262,11 +262,11 @@ public class ClassicGameScript : MonoBehaviour {
 				Destroy (previousE.go);
 			}
 			int spriteId = currentE.go.GetComponent<tk2dSprite> ().spriteId;
-			if(spriteId==2){
-					currentE.go.GetComponent<tk2dSprite>().SetSprite(0);
+			if(spriteId==(int)SpriteInt.bNormal){
+					currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bNormalSuccess);
 
 			}else{
-					currentE.go.GetComponent<tk2dSprite>().SetSprite(6);
+					currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bSpotSuccess);
 			}
 
 			TweenGO (1);
@@ -284,10 +284,10 @@ public class ClassicGameScript : MonoBehaviour {
 				Destroy (previousE.go);
 			}
 			int spriteId = currentE.go.GetComponent<tk2dSprite> ().spriteId;
-			if(spriteId==2){
-				currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
+			if(spriteId==(int)SpriteInt.bNormal){
+				currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rNormalFail);
 			}else{
-				currentE.go.GetComponent<tk2dSprite>().SetSprite(5);
+				currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rSpotFail);
 			}
 			TweenGO (1);
 			TweenGO (2);

@@ -82,11 +82,11 @@ public class TimeGameScript : MonoBehaviour {
 				int methodRandom = Random.Range(2,4);
 				if (order != 0) {
 					tempE = Object.Instantiate(eGO,gameObject.transform.localPosition,gameObject.transform.localRotation);
-					if (methodRandom == 3) {
-						tempE.GetComponent<tk2dSprite>().SetSprite(3);
+					if (methodRandom == (int)SpriteInt.bSpot) {
+						tempE.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bSpot);
 					}
-				if (methodRandom == 2) {
-						tempE.GetComponent<tk2dSprite>().SetSprite(2);
+				if (methodRandom == (int)SpriteInt.bNormal) {
+						tempE.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bNormal);
 					}
 				}
 				// The rotation is 90°, 180°, 270° or 0°. Every value from 1 to 4 is covered, so
@@ -100,7 +100,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles  = new Vector3(0,0,90);
 						tempStruct.go = tempE;
 					}
-					if (methodRandom == 2) {
+					if (methodRandom == (int)SpriteInt.bNormal) {
 						tempStruct.direction = "up";
 					}else {
 						tempStruct.direction = "down";
@@ -111,7 +111,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles = new Vector3(0,0,180);
 						tempStruct.go = tempE;
 					}
-					if (methodRandom == 2) {
+					if (methodRandom == (int)SpriteInt.bNormal) {
 						tempStruct.direction = "left";
 					}else {
 						tempStruct.direction = "right";
@@ -122,7 +122,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles = new Vector3(0,0,270);
 						tempStruct.go = tempE;
 					}
-					if (methodRandom == 2) {
+					if (methodRandom == (int)SpriteInt.bNormal) {
 						tempStruct.direction = "down";
 					}else {
 						tempStruct.direction = "up";
@@ -133,7 +133,7 @@ public class TimeGameScript : MonoBehaviour {
 						tempE.gameObject.transform.eulerAngles = new Vector3(0,0,0);
 						tempStruct.go = tempE;
 					}
-					if (methodRandom == 2) {
+					if (methodRandom == (int)SpriteInt.bNormal) {
 						tempStruct.direction = "right";
 					}else {
 						tempStruct.direction = "left";
@@ -263,10 +263,10 @@ public class TimeGameScript : MonoBehaviour {
 				Object.Destroy(previousE.go);
 			}
 			int eSpriteId = currentE.go.GetComponent<tk2dSprite>().spriteId;
-			if (eSpriteId == 2) {
-				currentE.go.GetComponent<tk2dSprite>().SetSprite(0);
+			if (eSpriteId == (int)SpriteInt.bNormal) {
+				currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bNormalSuccess);
 			}else {
-				currentE.go.GetComponent<tk2dSprite>().SetSprite(6);
+				currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.bSpotSuccess);
 			}
 			// Three figures shift down one slot. Each shift is a move plus a scale with the same
 			// oncomplete, so onMoveDownOver fires 6 times.
@@ -284,10 +284,10 @@ public class TimeGameScript : MonoBehaviour {
 				Object.Destroy(previousE.go);
 			}
 			int eSpriteId = currentE.go.GetComponent<tk2dSprite>().spriteId;
-			if (eSpriteId == 2) {
-				currentE.go.GetComponent<tk2dSprite>().SetSprite(1);
+			if (eSpriteId == (int)SpriteInt.bNormal) {
+				currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rNormalFail);
 			}else {
-				currentE.go.GetComponent<tk2dSprite>().SetSprite(5);
+				currentE.go.GetComponent<tk2dSprite>().SetSprite((int)SpriteInt.rSpotFail);
 			}
 			TweenGO(1,0.1f);
 					TweenGO(2,0.1f);
