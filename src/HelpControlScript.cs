@@ -13,13 +13,13 @@ public class HelpControlScript : MonoBehaviour {
 	private void OnStart() {
 		Resources.UnloadUnusedAssets ();
 		CommonTools.playEffect();
-		if(Exchange.nextMode==0){
+		if(Exchange.nextMode==(int)GameMode.classic){
 			Application.LoadLevel("classicGame");
 		}
-		if(Exchange.nextMode==1){
+		if(Exchange.nextMode==(int)GameMode.arcade){
 			Application.LoadLevel("arcadeGame");
 		}
-		if(Exchange.nextMode==2){
+		if(Exchange.nextMode==(int)GameMode.time){
 			Application.LoadLevel("timeGame");
 		}
 	}

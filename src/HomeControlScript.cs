@@ -92,21 +92,21 @@ public class HomeControlScript : MonoBehaviour {
 	private void onPlayClassic(){
 		Resources.UnloadUnusedAssets ();
 		CommonTools.playEffect();
-		Exchange.nextMode = 0;
+		Exchange.nextMode = (int)GameMode.classic;
 		Application.LoadLevel("help");
 	}
 
 	private void onPlayArcade(){
 		Resources.UnloadUnusedAssets ();
 		CommonTools.playEffect();
-		Exchange.nextMode = 1;
+		Exchange.nextMode = (int)GameMode.arcade;
 		Application.LoadLevel("help");
 	}
 
 	private void onPlayTime(){
 		Resources.UnloadUnusedAssets ();
 		CommonTools.playEffect();
-		Exchange.nextMode = 2;
+		Exchange.nextMode = (int)GameMode.time;
 		Application.LoadLevel("help");
 	}
 

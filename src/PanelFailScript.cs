@@ -28,7 +28,7 @@ public class PanelFailScript : MonoBehaviour {
 
 	private void init(){
 		// Only classic (0) and time (2) set the title; for arcade the panel keeps its defaults.
-		if(Exchange.nextMode==0){
+		if(Exchange.nextMode==(int)GameMode.classic){
 			title.GetComponent<tk2dSprite>().SetSprite("classicTitle");
 			Debug.Log(UserData.getInstance().getClassicRecord());
 			// 10000 is taken to mean no classic record yet, so the best time is hidden.
@@ -41,7 +41,7 @@ public class PanelFailScript : MonoBehaviour {
 			}
 		}
 
-		if(Exchange.nextMode==2){
+		if(Exchange.nextMode==(int)GameMode.time){
 			title.GetComponent<tk2dSprite>().SetSprite("timeTitle");
 			// For time mode, a record of 0 means none yet.
 			if(UserData.getInstance().getTimeRecord()==0){

@@ -52,13 +52,13 @@ public class PanelHelpScript : MonoBehaviour {
 		positive.gameObject.GetComponent<tk2dSprite>().SetSprite("help_positive_red");		
 		// The word image follows the mode chosen for the next game: 0, 1 or 2. Any other value
 		// keeps the prefab's default sprite.
-		if (Exchange.nextMode == 0) {
+		if (Exchange.nextMode == (int)GameMode.classic) {
 			word.gameObject.GetComponent<tk2dSprite>().SetSprite("help_classic");
 		}
-		if (Exchange.nextMode == 1) {
+		if (Exchange.nextMode == (int)GameMode.arcade) {
 			word.gameObject.GetComponent<tk2dSprite>().SetSprite("help_arcade");
 		}
-		if (Exchange.nextMode == 2) {
+		if (Exchange.nextMode == (int)GameMode.time) {
 			word.gameObject.GetComponent<tk2dSprite>().SetSprite("help_time");
 		}
 		
