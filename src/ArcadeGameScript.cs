@@ -571,18 +571,18 @@ public class ArcadeGameScript : MonoBehaviour
 
     void popSuccess()
     {
-        Vector3 z = new Vector3(0f, 0f, -1f);
+        Vector3 position = new Vector3(0f, 0f, -1f);
         if (this.isNewScore)
         {
             //好声音
             CommonTools.playEffectCheer();
             if (UserData.getInstance().language.Equals("CN"))
             {
-                Instantiate(panelFinishHigh, z, gameObject.transform.localRotation);
+                Instantiate(panelFinishHigh, position, gameObject.transform.localRotation);
             }
             else
             {
-                Instantiate(panelFinishHighEN, z, gameObject.transform.localRotation);
+                Instantiate(panelFinishHighEN, position, gameObject.transform.localRotation);
             }
 
         }
@@ -590,11 +590,11 @@ public class ArcadeGameScript : MonoBehaviour
         {
             if (UserData.getInstance().language.Equals("CN"))
             {
-                Instantiate(panelFinishLow, z, gameObject.transform.localRotation);
+                Instantiate(panelFinishLow, position, gameObject.transform.localRotation);
             }
             else
             {
-                Instantiate(panelFinishLowEN, z, gameObject.transform.localRotation);
+                Instantiate(panelFinishLowEN, position, gameObject.transform.localRotation);
             }
 
         }

@@ -350,11 +350,11 @@ public class ClassicGameScript : MonoBehaviour {
 			else if(isFail)
 			{
 				isTimerRun=false;
-				Vector3 positistart = new Vector3(0f, 0f, -1f);
+				Vector3 position = new Vector3(0f, 0f, -1f);
 				if(UserData.getInstance().language.Equals("CN"))
-					Instantiate(panelFail, positistart, this.gameObject.transform.localRotation);
+					Instantiate(panelFail, position, this.gameObject.transform.localRotation);
 				else
-					Instantiate(panelFailEN, positistart, this.gameObject.transform.localRotation);
+					Instantiate(panelFailEN, position, this.gameObject.transform.localRotation);
 			}
 			else
 				{button_rocket.GetComponent<tk2dButton> ().enabled = true;

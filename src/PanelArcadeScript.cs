@@ -32,12 +32,12 @@ public class PanelArcadeScript : MonoBehaviour {
 	private void init(){
 		// Depends on a scene object named "ArcadeGameControl" that has an ArcadeGameScript.
 		SceneControl=GameObject.Find("ArcadeGameControl");
-		float record = SceneControl.GetComponent<ArcadeGameScript>().gameTime;
+		float thisTime = SceneControl.GetComponent<ArcadeGameScript>().gameTime;
 		isNewScore = SceneControl.GetComponent<ArcadeGameScript>().isNewScore;
-		string best = CommonTools.interceptFloat (record.ToString ());
-		thisTimeText.GetComponent<tk2dTextMesh>().text = best;
-			best = CommonTools.interceptFloat (UserData.getInstance ().getArcadeRecord ().ToString ());
-			bestTimeText.GetComponent<tk2dTextMesh> ().text = best;
+		string timeString = CommonTools.interceptFloat (thisTime.ToString ());
+		thisTimeText.GetComponent<tk2dTextMesh>().text = timeString;
+			timeString = CommonTools.interceptFloat (UserData.getInstance ().getArcadeRecord ().ToString ());
+			bestTimeText.GetComponent<tk2dTextMesh> ().text = timeString;
 			shareText.GetComponent<tk2dTextMesh>().text=UserData.getInstance().shareMoney.ToString();
 	}
 	
