@@ -484,7 +484,8 @@ public class TimeGameScript : MonoBehaviour {
 		}else {
 			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			jo.Call("showDodingPay", "androidToUnity");
+			string message = "androidToUnity";
+			jo.Call("showDodingPay", message);
 		}
 	}
 	
