@@ -41,7 +41,7 @@ public class GameTests : Play {
 		int sprite = arrow.GetComponent<tk2dSprite>().spriteId;
 		Swipe(false);
 		Assert.Contains("sound piano/error", Printed);
-		Assert.Equal(sprite == 2 ? 1 : 5, arrow.GetComponent<tk2dSprite>().spriteId);
+		Assert.Equal(sprite == (int)SpriteInt.bNormal ? (int)SpriteInt.rNormalFail : (int)SpriteInt.rSpotFail, arrow.GetComponent<tk2dSprite>().spriteId);
 		Assert.NotNull(GameObject.Find("panelFailEN"));
 		Assert.Equal("classicTitle", Sprite("title").Collection.spriteNames[Sprite("title").spriteId]);
 		Assert.Null(GameObject.Find("bestTimeText"));

@@ -64,7 +64,7 @@ public abstract class Play : IDisposable {
 	/// points, a spot arrow the opposite way.
 	/// </summary>
 	protected static int Turn(GameObject arrow) {
-		return ((int)arrow.transform.eulerAngles.z / 90 + (arrow.GetComponent<tk2dSprite>().spriteId == 3 ? 2 : 0)) % 4;
+		return ((int)arrow.transform.eulerAngles.z / 90 + (arrow.GetComponent<tk2dSprite>().spriteId == (int)SpriteInt.bSpot ? 2 : 0)) % 4;
 	}
 
 	/// <summary>
